@@ -98,7 +98,9 @@ public class AUIGrid : MonoBehaviour
 			}
 			else
 				{
-				ofs2 = -count / 2f * cellHeight+cellHeight/2;
+				// Vertical layouts add ofs to y, so three items with height 200 land at 200, 0 and
+				// -200.
+				ofs = count / 2f * cellHeight-cellHeight/2;
 			}
 		}
 		
