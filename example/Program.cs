@@ -28,12 +28,7 @@ Show("Shop open", shop.gameObject.activeSelf);
 Show("Played hero", scene.PlayButton.target.name);
 
 Show("Player", "drags the selector's grid to x -830 and lets go");
-Engine.Press();
-scene.Frame();
-selector.grid.transform.localPosition.x = -830;
-scene.Frame();
-Engine.Release();
-scene.Frame(2);
+scene.DragGrid(-830);
 ShowSelector();
 Show("Player", "clicks the second marker");
 scene.Markers[1].gameObject.SendMessage("OnClick");

@@ -119,6 +119,19 @@ public class Scene
         }
     }
 
+    /// <summary>
+    /// The player drags the selector's grid to x and lets go.
+    /// </summary>
+    public void DragGrid(float x)
+    {
+        Engine.Press();
+        Frame();
+        Selector.grid.transform.localPosition.x = x;
+        Frame();
+        Engine.Release();
+        Frame(2);
+    }
+
     static GameObject Make(string name, GameObject parent = null, bool active = true)
     {
         var go = new GameObject(name);

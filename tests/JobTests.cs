@@ -93,12 +93,7 @@ public class JobTests : SceneTest
         Assert.Equal("Kevin", selector.description.text);
         Assert.True(selector.selectedButton.activeSelf);
 
-        Engine.Press();
-        scene.Frame();
-        selector.grid.transform.localPosition.x = -830;
-        scene.Frame();
-        Engine.Release();
-        scene.Frame(2);
+        scene.DragGrid(-830);
         Assert.Equal(-800, selector.grid.transform.localPosition.x);
         Assert.Equal("Play 3 days to open Bob", selector.description.text);
         Assert.True(selector.charactersData[2].lockButton.activeSelf);

@@ -115,9 +115,7 @@ public class SelectorTests : SceneTest
     {
         var selector = scene.Selector;
         scene.Frame();
-        selector.grid.transform.localPosition.x = -2000;
-        Engine.Release();
-        scene.Frame(2);
+        scene.DragGrid(-2000);
         Assert.Equal(-1200, selector.grid.transform.localPosition.x);
         Assert.Equal("Play 7 days to open Purple", selector.description.text);
         selector.SelectCharacterByIndex(4);
