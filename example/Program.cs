@@ -68,7 +68,6 @@ Show("Interstitials asked for", Chartboost.interstitials);
 Show("Player", "switches to Bob");
 scene.Switcher.Switch("Bob");
 Show("Heroes shown", string.Join(", ", scene.Heroes.Where(go => go.activeSelf).Select(go => go.name)) + "; play button aims at " + scene.PlayButton.target.name);
-Show("Progress saved in", Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData) + "/PlayerPrefs.txt");
 
 void ShowShop()
 {
