@@ -84,6 +84,8 @@ public class AUIGrid : MonoBehaviour
 		{
 			if (t.GetChild(i).gameObject.activeSelf) count++;
 		}
+		// The offsets are for one line, which holds at most maxPerLine items.
+		if (maxPerLine > 0 && count > maxPerLine) count = maxPerLine;
 	
 		if (IsCenter)
 		{
@@ -106,8 +108,9 @@ public class AUIGrid : MonoBehaviour
 		
 		if (AnchorRight)
 		{
-			// The last item lands at x 0. Three items with width 200 sit at -400, -200 and 0.
-			ofs = -cellWidth *(count-1);
+			// The last item lands at 0. Three items with width 200 sit at x -400, -200 and 0, and
+			// vertical ones with height 200 at y 400, 200 and 0.
+			ofs = (arrangement == Arrangement.Horizontal) ? -cellWidth *(count-1) : cellHeight *(count-1);
 		}
 		
         if (sorted)

@@ -149,7 +149,11 @@ public class CharacterSelectorManager : MonoBehaviour
             {
 				var character1 = BonusCharacters.CharactersController.GetCharacterByID(_index-1);
                 if (character1.isEnabled)
-                    description = "Play " + bonus.days.ToString() + " days to open " + character.name;
+                {
+                    // A hero with no bonus entry keeps the description empty.
+                    if (bonus != null)
+                        description = "Play " + bonus.days.ToString() + " days to open " + character.name;
+                }
                 else
                     description = "Please, unlock previous heroes first";
             }
@@ -230,9 +234,9 @@ public class CharacterSelectorManager : MonoBehaviour
             return;
         }
         
-        // Example: step 400 and grid x -830 give -2.075, which rounds to 2. Results past the last
-        // hero are clamped to it.
-        currentCharacterIndex = Mathf.Abs(Mathf.RoundToInt(grid.transform.localPosition.x / step));
+        // Example: step 400 and grid x -830 give -2.075, which rounds to -2, so index 2. A grid
+        // dragged past the first hero gives 0, and results past the last hero are clamped to it.
+        currentCharacterIndex = Mathf.Max(0, -Mathf.RoundToInt(grid.transform.localPosition.x / step));
         if (currentCharacterIndex >= charactersData.Length)
             currentCharacterIndex = charactersData.Length - 1;
     }

@@ -52,15 +52,21 @@ public class GridTests
         grid.Reposition();
         Assert.False(grid.AnchorRight);
         Assert.Equal(new[] { (-200f, 0f), (0f, 0f), (200f, 0f) }, Positions(grid));
+        grid.maxPerLine = 2;
+        grid.Reposition();
+        Assert.Equal(new[] { (-100f, 0f), (100f, 0f), (-100f, -200f) }, Positions(grid));
     }
 
     [Fact]
-    public void VerticalCentreIsOnY()
+    public void VerticalAnchorAndCentreAreOnY()
     {
         var grid = Grid("a", "b", "c");
         grid.arrangement = AUIGrid.Arrangement.Vertical;
-        grid.IsCenter = true;
+        grid.AnchorRight = true;
         Engine.Frame();
+        Assert.Equal(new[] { (0f, 400f), (0f, 200f), (0f, 0f) }, Positions(grid));
+        grid.IsCenter = true;
+        grid.Reposition();
         Assert.Equal(new[] { (0f, 200f), (0f, 0f), (0f, -200f) }, Positions(grid));
     }
 

@@ -111,10 +111,13 @@ public class CharacterShopTests : SceneTest
 public class SelectorTests : SceneTest
 {
     [Fact]
-    public void TheIndexIsClampedToTheLastHeroAndOutOfRangeIgnored()
+    public void TheIndexIsClampedToTheHeroesAndOutOfRangeIgnored()
     {
         var selector = scene.Selector;
         scene.Frame();
+        scene.DragGrid(300);
+        Assert.Equal(0, selector.grid.transform.localPosition.x);
+        Assert.Equal("Kevin", selector.description.text);
         scene.DragGrid(-2000);
         Assert.Equal(-1200, selector.grid.transform.localPosition.x);
         Assert.Equal("Play 7 days to open Purple", selector.description.text);
