@@ -95,9 +95,8 @@ public class CharacterSelectorManager : MonoBehaviour
                     {
                         CharacterSelectorInfoPanel panel = bonusPanel.GetComponent<CharacterSelectorInfoPanel>();
                         string description = "Play " + bonus.days.ToString() + " days to open " + bonus.name;
-                        string ico = characterData.ico;
                         panel.setDescription(description);
-                        panel.setIco(ico);
+                        panel.setIco(characterData.ico);
                         bonusPanel.SetActive(true);
                     }
                 }
@@ -147,8 +146,8 @@ public class CharacterSelectorManager : MonoBehaviour
             // For index 0 the description stays empty, because there is no previous hero to check.
             if (_index > 0)
             {
-				var character1 = BonusCharacters.CharactersController.GetCharacterByID(_index-1);
-                if (character1.isEnabled)
+				var previousCharacter = BonusCharacters.CharactersController.GetCharacterByID(_index-1);
+                if (previousCharacter.isEnabled)
                 {
                     // A hero with no bonus entry keeps the description empty.
                     if (bonus != null)
@@ -271,8 +270,7 @@ public class CharacterSelectorManager : MonoBehaviour
 
     private void updateLabels()
     {
-        var description = charactersData[currentCharacterIndex].description;        
-        this.description.text = description;
+        description.text = charactersData[currentCharacterIndex].description;
     }
 
     /// <summary>
