@@ -183,7 +183,7 @@ namespace CharacterShopScripts
                 if (DaysLeft == 0)
                     return Name + "";
                 // 1 gives "Play one more day to unlock". 3 gives "Play 3 more days to unlock".
-                return "Play " + ((DaysLeft == 1) ? "one" : DaysLeft.ToString()) + " more " + ((DaysLeft == 1) ? "day" : "days") + " to unlock " + Name + "";
+                return "Play " + ((DaysLeft == 1) ? "one" : DaysLeft.ToString()) + " more " + ((DaysLeft == 1) ? "day" : "days") + " to unlock " + Name;
             }
         }
 
@@ -200,7 +200,7 @@ namespace CharacterShopScripts
                 if (DaysLeft == 1)
                     return "Hero " + Name + " unlocked!";
                 int days = DaysLeft - 1;
-                return "Play " + ((days == 1) ? "one" : days.ToString()) + " more " + ((days == 1) ? "day" : "days") + " to unlock " + Name + "";
+                return "Play " + ((days == 1) ? "one" : days.ToString()) + " more " + ((days == 1) ? "day" : "days") + " to unlock " + Name;
             }
         }
         /// <summary>
@@ -210,7 +210,7 @@ namespace CharacterShopScripts
         {
             get
             {
-                return "Play " + DaysToUnlock + " more " + ((DaysToUnlock == 1) ? "day" : "days") + " to unlock " + Name + "";
+                return "Play " + DaysToUnlock + " more " + ((DaysToUnlock == 1) ? "day" : "days") + " to unlock " + Name;
             }
         }
 
@@ -224,8 +224,7 @@ namespace CharacterShopScripts
         {
             get
             {
-                var spValue = Prefix + "caracter_" + Name;
-                return (PlayerPrefs.GetInt(spValue, (DaysToUnlock == 0) ? 1 : 0) != 0);
+                return (PlayerPrefs.GetInt(Prefix + "caracter_" + Name, (DaysToUnlock == 0) ? 1 : 0) != 0);
             }
             set
             {
